@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class Mamu : MonoBehaviour
+{
+    public GameObject howtoplaypanel;
+    public AudioSource audioSource;
+    public void InToGame()
+    {
+        PlayerPrefs.SetInt("NanDu", 0);
+        SceneManager.LoadScene(2);
+    }
+
+    public void InToHardGame()
+    {
+        PlayerPrefs.SetInt("NanDu", 1);
+        SceneManager.LoadScene(2);
+    }
+
+    public void ExitGame()
+    {
+        Application.Quit();
+    }
+
+    public void OpenView()
+    {
+        howtoplaypanel.SetActive(true);
+        audioSource.Play();
+    }
+
+    public void CloseView()
+    {
+        howtoplaypanel.SetActive(false);
+        audioSource.Play();
+    }
+}
