@@ -1,0 +1,2 @@
+//广告和防沉迷的回调
+public delegate void AdCallBack();

@@ -1,0 +1,6 @@
+//广告类型
+public enum enAdType
+{
+    Banner,
+    Rewarded
+}

@@ -1,0 +1,5 @@
+//广告平台
+public enum enSDKType
+{
+    GroMore
+}
