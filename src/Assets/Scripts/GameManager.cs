@@ -1041,6 +1041,7 @@ public class GameManager : MonoBehaviour
     void ResetGame()
     {
         InitGame();
+        kill = 0;
         year.text = "公元" + 184.ToString() + "年：";
         endpanel.SetActive(false);
         ReSetPlayers();
