@@ -27,11 +27,11 @@ public class LocalizationManager
 
         chinese.Add(enStringEnum.玩法, "玩法");
         chinese.Add(enStringEnum.玩法说明, "玩法说明");
-        chinese.Add(enStringEnum.点击后, "");
-        chinese.Add(enStringEnum.我懂了, "点击后");
-        chinese.Add(enStringEnum.点击格子, "我懂了");
-        chinese.Add(enStringEnum.点击可切换层, "点击格子");
-        chinese.Add(enStringEnum.完成提示, "点击可切换层");
+        chinese.Add(enStringEnum.点击后, "点击后");
+        chinese.Add(enStringEnum.我懂了, "我懂了");
+        chinese.Add(enStringEnum.点击格子, "点击格子");
+        chinese.Add(enStringEnum.点击可切换层, "点击可切换层");
+        chinese.Add(enStringEnum.完成提示, "完成提示");
         chinese.Add(enStringEnum.完成提示内容, "苦逼的程序员非常感谢您的支持，点击开始按钮即可开始关卡提示。");
         chinese.Add(enStringEnum.开始, "开  始");
         chinese.Add(enStringEnum.层, "第&层");
