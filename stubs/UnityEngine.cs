@@ -67,15 +67,9 @@ namespace UnityEngine
             return copy;
         }
 
-        //销毁物体（连同子物体）或组件
+        //销毁物体，连同子物体
         public static void Destroy(Object obj)
         {
-            if (obj is Component component)
-            {
-                component.destroyed = true;
-                component.gameObject.components.Remove(component);
-                return;
-            }
             GameObject gameObject = (GameObject)obj;
             gameObject.transform.SetParent(null);
             gameObject.Leave();
