@@ -55,6 +55,8 @@ public static class Program
         DialogController dialog = Object.FindObjectsOfType<DialogController>().FirstOrDefault();
         InputField nameField = Object.FindObjectsOfType<InputField>().FirstOrDefault();
         GameManager game = GameManager.I_gameManager;
+        string[] hero = argument.Split(' ');
+        RectTransform column = game == null ? null : hero[0] == "my" ? game.myheromon : hero[0] == "enemy" ? game.thatheromon : null;
         if (words[0] == "quit")
         {
             Application.Quit();
@@ -75,10 +77,9 @@ public static class Program
         {
             nameField.text = argument;
         }
-        else if (words[0] == "hero" && game != null && argument.Split(' ') is [var side, var number] && (side == "my" || side == "enemy")
-            && int.TryParse(number, out int index) && index >= 0 && index < (side == "my" ? game.myheromon : game.thatheromon).childCount)
+        else if (words[0] == "hero" && column != null && hero.Length == 2 && int.TryParse(hero[1], out int index) && index >= 0 && index < column.childCount)
         {
-            (side == "my" ? game.myheromon : game.thatheromon).GetChild(index).GetComponent<SetHero>().HeroButtonDown();
+            column.GetChild(index).GetComponent<SetHero>().HeroButtonDown();
         }
         else
         {
