@@ -78,7 +78,7 @@ public class GameManager : MonoBehaviour
         yourwuli = 60;
         yourzhili = 60;
     }
-    public string RanndomName()
+    public string RandomName()
     {
         int name1= Random.Range(0, Static.name1.Length);
         int name2 = Random.Range(0, Static.name1.Length);
@@ -90,7 +90,7 @@ public class GameManager : MonoBehaviour
         GameObject hero =
           Instantiate(heroPrefab, myheromon);
         SetHero setHero = hero.GetComponent<SetHero>();
-        setHero.InitHero(RanndomName(), "WuJiang", Random.Range(66, 97));
+        setHero.InitHero(RandomName(), "WuJiang", Random.Range(66, 97));
         setHero.isMyHero = true;
         myheromon.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, myheromon.sizeDelta.y + 170);
         return setHero;
@@ -112,7 +112,7 @@ public class GameManager : MonoBehaviour
         GameObject hero =
           Instantiate(heroPrefab, thatheromon);
         SetHero setHero = hero.GetComponent<SetHero>();
-        setHero.InitHero(RanndomName(), "WuJiang", Random.Range(66, 97));
+        setHero.InitHero(RandomName(), "WuJiang", Random.Range(66, 97));
         setHero.isMyHero = false;
         thatheromon.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, thatheromon.sizeDelta.y + 170);
         return setHero;
@@ -144,7 +144,7 @@ public class GameManager : MonoBehaviour
         JianTou.transform.position = new Vector2(-1000, 0);
     }
     //消失武将
-    public void DestoryHero(SetHero setHero)
+    public void DestroyHero(SetHero setHero)
     {
         HideJiantou();
         Destroy(setHero.gameObject);
@@ -161,7 +161,7 @@ public class GameManager : MonoBehaviour
         thatSelected.transform.DOShakePosition(0.5f, 40, 10,90f,false,true);
         yield return new WaitForSeconds(0.75f);
         Battle();
-        KissArmy();
+        KillArmy();
        
     }
     //胜利文本
@@ -302,7 +302,7 @@ public class GameManager : MonoBehaviour
                     downShowText.text = text + "\n" + whichSelected.HeroName.text + moushiString() + thatSelected.HeroName.text +
                         ", " + thatSelected.HeroName.text + "败走";
                 }
-                DestoryHero(thatSelected);
+                DestroyHero(thatSelected);
                 kill++;
             }
             thatheromon.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, thatheromon.sizeDelta.y - 170);
@@ -327,7 +327,7 @@ public class GameManager : MonoBehaviour
             {
                 downShowText.text = text + "\n" + whichSelected.HeroName.text + " 被 " + thatSelected.HeroName.text + beimoushiString();
             }
-            DestoryHero(whichSelected);
+            DestroyHero(whichSelected);
             myheromon.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, myheromon.sizeDelta.y - 170);
 
         }
@@ -453,7 +453,7 @@ public class GameManager : MonoBehaviour
         return true;
     }
     //随机增加一个名将
-    public void RandleHeros()
+    public void RandomHeroes()
     {
         int rand = Random.Range(0, 100);
         if (rand < 50)
@@ -521,7 +521,7 @@ public class GameManager : MonoBehaviour
             downShowText.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 200f);
             if (zhengce == 1)
             {
-                RandleHeros();
+                RandomHeroes();
             }
             else if(zhengce == 2)
             {
@@ -666,10 +666,10 @@ public class GameManager : MonoBehaviour
     }
     //死亡士兵
     //顺便扩展面板
-    public void KissArmy()
+    public void KillArmy()
     {
-        int kise = Random.Range(0, 100)+(yearnum-180)*20;
-        myArmyNum-= kise;
+        int deadNum = Random.Range(0, 100)+(yearnum-180)*20;
+        myArmyNum-= deadNum;
         myArmyText.text = "我军人数： " + myArmyNum.ToString();
         string text1 = downShowText.text;
         if (myArmyNum < 0)
@@ -678,12 +678,12 @@ public class GameManager : MonoBehaviour
         }
         else if (myArmyNum < 800)
         {
-            downShowText.text = text1 + "\n军队人数阵亡 " + kise.ToString() + " 人" + " 剩余 "+ myArmyNum.ToString()+ 
+            downShowText.text = text1 + "\n军队人数阵亡 " + deadNum.ToString() + " 人" + " 剩余 "+ myArmyNum.ToString()+ 
                 " 人  士兵数量不足，请尽快征兵！！！";
         }
         else
         {
-            downShowText.text = text1 + "\n军队人数阵亡 " + kise.ToString() + " 人";
+            downShowText.text = text1 + "\n军队人数阵亡 " + deadNum.ToString() + " 人";
         }
         downShowText.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 
             downShowText.rectTransform.sizeDelta.y + 82);
