@@ -313,9 +313,9 @@ public class GameManager : MonoBehaviour
             //消灭对方的一部分士兵
             thatArmyNum = thatArmyNum- thatArmyNum / Random.Range(10, 20);
             thstArmyText.text = "敌军人数：" + thatArmyNum.ToString();
-            if (EndPaneShow(whichSelected))
+            if (IsYourHero(whichSelected))
             {
-                EndPaneShow();
+                ShowEndPanel();
                 return;
             }
             string text = downShowText.text;
@@ -333,9 +333,9 @@ public class GameManager : MonoBehaviour
         }
     }
     //判断修改类型
-    public string NiCaiWuY(int num)
+    public string WuJiangOrMouShi(int num)
     {
-        if(Static.HeroType[num]> Static.HeroType02[num])
+        if(Static.HeroWuLi[num]> Static.HeroZhiLi[num])
         {
             return "WuJiang";
         }
@@ -344,11 +344,11 @@ public class GameManager : MonoBehaviour
     //判断添加的数字
     public int wujiangnum(int num)
     {
-        if (Static.HeroType[num] > Static.HeroType02[num])
+        if (Static.HeroWuLi[num] > Static.HeroZhiLi[num])
         {
-            return Static.HeroType[num];
+            return Static.HeroWuLi[num];
         }
-        return Static.HeroType02[num];
+        return Static.HeroZhiLi[num];
     }
     //判断是否有这个人
     public bool HasHero(string _name)
@@ -399,7 +399,7 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            setHero = MakeAHero(Static.HeroName[randomName], NiCaiWuY(randomName), wujiangnum(randomName) + 3 * addnum);
+            setHero = MakeAHero(Static.HeroName[randomName], WuJiangOrMouShi(randomName), wujiangnum(randomName) + 3 * addnum);
         }
         if (randomJia < 10)
         {
@@ -674,7 +674,7 @@ public class GameManager : MonoBehaviour
         string text1 = downShowText.text;
         if (myArmyNum < 0)
         {
-            EndPaneShow();
+            ShowEndPanel();
         }
         else if (myArmyNum < 800)
         {
@@ -968,7 +968,7 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            setHero = MakeAThatHero(Static.HeroName[randomName], NiCaiWuY(randomName), wujiangnum(randomName) + 3 * addnum);
+            setHero = MakeAThatHero(Static.HeroName[randomName], WuJiangOrMouShi(randomName), wujiangnum(randomName) + 3 * addnum);
         }
         if (randomJia < 10)
         {
@@ -1052,7 +1052,7 @@ public class GameManager : MonoBehaviour
         UnityEngine.SceneManagement.SceneManager.LoadScene(1);
     }
     //判断玩家是否失败
-    public bool EndPaneShow(SetHero setHero)
+    public bool IsYourHero(SetHero setHero)
     {
         if (setHero.HeroName.text == PlayerPrefs.GetString("YourName") +" ")
         {
@@ -1061,7 +1061,7 @@ public class GameManager : MonoBehaviour
         return false;
     }
     //显示失败界面菜单
-    public void EndPaneShow()
+    public void ShowEndPanel()
     {
         int count = yearnum - 184;
         endpanel.SetActive(true);

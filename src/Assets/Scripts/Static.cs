@@ -108,7 +108,7 @@ public class Static
 
 };
 
-    public static int[] HeroType = {83,74,30,81
+    public static int[] HeroWuLi = {83,74,30,81
 ,88,72,46,68
 ,76,64,68,82
 ,65,86,73,97
@@ -211,7 +211,7 @@ public class Static
 ,30,88,65,66,71,89,65,86,10,100,90
     };
 
-    public static int[] HeroType02 = { 68, 68, 97, 71
+    public static int[] HeroZhiLi = { 68, 68, 97, 71
 , 30, 33, 78, 43
 , 46, 78, 54, 61
 , 46, 70, 42, 70
