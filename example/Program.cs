@@ -188,17 +188,17 @@ public static class Program
     static void BuildMenu()
     {
         buttons.Clear();
-        Mamu mamu = Make("Mamu").AddComponent<Mamu>();
-        mamu.audioSource = mamu.gameObject.AddComponent<AudioSource>();
-        mamu.audioSource.clip = new AudioClip { name = "点击" };
+        MainMenu mainMenu = Make("MainMenu").AddComponent<MainMenu>();
+        mainMenu.audioSource = mainMenu.gameObject.AddComponent<AudioSource>();
+        mainMenu.audioSource.clip = new AudioClip { name = "点击" };
         Label("三国");
-        Button("开始游戏", mamu.InToGame);
-        Button("困难模式", mamu.InToHardGame);
-        Button("玩法", mamu.OpenView);
-        Button("退出", mamu.ExitGame);
-        mamu.howtoplaypanel = Make("HowToPlay", null, false);
-        mamu.howtoplaypanel.AddComponent<Image>().sprite = new Sprite { name = "玩法说明" };
-        Button("关闭", mamu.CloseView, mamu.howtoplaypanel.transform);
+        Button("开始游戏", mainMenu.InToGame);
+        Button("困难模式", mainMenu.InToHardGame);
+        Button("玩法", mainMenu.OpenView);
+        Button("退出", mainMenu.ExitGame);
+        mainMenu.howtoplaypanel = Make("HowToPlay", null, false);
+        mainMenu.howtoplaypanel.AddComponent<Image>().sprite = new Sprite { name = "玩法说明" };
+        Button("关闭", mainMenu.CloseView, mainMenu.howtoplaypanel.transform);
     }
 
     //场景2：游戏

@@ -33,9 +33,9 @@ public class GameTests
         Program.RegisterScenes();
         SceneManager.LoadScene(1);
         Program.Run("click OpenView");
-        Assert.True(Object.FindObjectsOfType<Mamu>()[0].howtoplaypanel.activeSelf);
+        Assert.True(Object.FindObjectsOfType<MainMenu>()[0].howtoplaypanel.activeSelf);
         Program.Run("click CloseView");
-        Assert.False(Object.FindObjectsOfType<Mamu>()[0].howtoplaypanel.activeSelf);
+        Assert.False(Object.FindObjectsOfType<MainMenu>()[0].howtoplaypanel.activeSelf);
         Program.Run("click InToHardGame");
         Assert.Equal(1, GameManager.I_gameManager.nandu);
         SceneManager.LoadScene(1);
@@ -162,7 +162,7 @@ public class GameTests
         Program.Run("hero my 0");
         Assert.Contains("击败数： 0", game.counttext.text);
         Program.Run("click BackToManu");
-        Assert.Single(Object.FindObjectsOfType<Mamu>());
+        Assert.Single(Object.FindObjectsOfType<MainMenu>());
     }
 
     [Fact]

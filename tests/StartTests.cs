@@ -47,7 +47,7 @@ public class StartTests
         Assert.Empty(Object.FindObjectsOfType<DialogController>());
 
         Program.Run("click IntoNext");
-        Assert.Single(Object.FindObjectsOfType<Mamu>());
+        Assert.Single(Object.FindObjectsOfType<MainMenu>());
     }
 
     [Fact]

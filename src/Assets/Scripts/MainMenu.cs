@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public class Mamu : MonoBehaviour
+public class MainMenu : MonoBehaviour
 {
     public GameObject howtoplaypanel;
     public AudioSource audioSource;
