@@ -104,7 +104,7 @@ public class AndroidAdController : MonoBehaviour
 
     public long GetStartUpDateTime()
     {
-        return (long)mJo.Call<long>("GetStartUpTime") / 1000;
+        return mJo.Call<long>("GetStartUpTime") / 1000;
     }
 
     #region 运行时回调函数

@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -131,11 +130,11 @@ public class GameManager : MonoBehaviour
     //移动尖头
     public void MoveJianTou()
     {
-        JianTou.transform.position = this.whichSelected.transform.position;
+        JianTou.transform.position = whichSelected.transform.position;
     }
     public void MoveThatJianTou()
     {
-        JianTou.transform.position = this.thatSelected.transform.position;
+        JianTou.transform.position = thatSelected.transform.position;
     }
     //隐藏尖头
     public void HideJiantou()

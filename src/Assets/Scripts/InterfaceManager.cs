@@ -1,9 +1,6 @@
 using UnityEngine;
 using Umeng;
 using UnityEngine.SceneManagement;
-using DG.Tweening;
-using System;
-using Object = UnityEngine.Object;
 
 public class InterfaceManager : MonoBehaviour
 {

@@ -1,6 +1,3 @@
-using UnityEngine;
-
-using Random = System.Random;
 public class Static
 {
     public static string[] HeroName = {"丁奉","丁原","于吉","于禁"
