@@ -267,18 +267,17 @@ public class GameManager : MonoBehaviour
             //消灭对方的武将一部分士兵
             thatArmyNum-= thatArmyNum/ thatheromon.childCount;
             thstArmyText.text = "敌军人数：" + thatArmyNum.ToString();
-            string text = downShowText.text;
             //赢了的话5%概率投降
             if(Random.Range(0, 20) == 1)
             {
                 if (whichSelected._type == "WuJiang")
                 {
-                    downShowText.text = text + "\n"+ whichSelected.HeroName.text + wujiangString() + thatSelected.HeroName.text +
+                    downShowText.text += "\n"+ whichSelected.HeroName.text + wujiangString() + thatSelected.HeroName.text +
                         "，并招降敌将 " + thatSelected.HeroName.text;
                 }
                 else
                 {
-                    downShowText.text = text + "\n" + whichSelected.HeroName.text + moushiString() + thatSelected.HeroName.text +
+                    downShowText.text += "\n" + whichSelected.HeroName.text + moushiString() + thatSelected.HeroName.text +
                         "，并招降敌将 " + thatSelected.HeroName.text;
                 }
                 HideJiantou();
@@ -293,12 +292,12 @@ public class GameManager : MonoBehaviour
             {
                 if (whichSelected._type == "WuJiang")
                 {
-                    downShowText.text = text + "\n" + whichSelected.HeroName.text + wujiangString() + thatSelected.HeroName.text +
+                    downShowText.text += "\n" + whichSelected.HeroName.text + wujiangString() + thatSelected.HeroName.text +
                         ", " + thatSelected.HeroName.text + "败走";
                 }
                 else
                 {
-                    downShowText.text = text + "\n" + whichSelected.HeroName.text + moushiString() + thatSelected.HeroName.text +
+                    downShowText.text += "\n" + whichSelected.HeroName.text + moushiString() + thatSelected.HeroName.text +
                         ", " + thatSelected.HeroName.text + "败走";
                 }
                 DestroyHero(thatSelected);
@@ -317,14 +316,13 @@ public class GameManager : MonoBehaviour
                 ShowEndPanel();
                 return;
             }
-            string text = downShowText.text;
             if (thatSelected._type == "WuJiang")
             {
-                downShowText.text = text +"\n"+ whichSelected.HeroName.text + " 被 " + thatSelected.HeroName.text+ beiwujiangString();
+                downShowText.text += "\n"+ whichSelected.HeroName.text + " 被 " + thatSelected.HeroName.text+ beiwujiangString();
             }
             else
             {
-                downShowText.text = text + "\n" + whichSelected.HeroName.text + " 被 " + thatSelected.HeroName.text + beimoushiString();
+                downShowText.text += "\n" + whichSelected.HeroName.text + " 被 " + thatSelected.HeroName.text + beimoushiString();
             }
             DestroyHero(whichSelected);
             myheromon.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, myheromon.sizeDelta.y - 170);
@@ -460,8 +458,7 @@ public class GameManager : MonoBehaviour
             //50%的概率增加一个武将
             if (!GaoYiGe())
             {
-                string text = downShowText.text;
-                downShowText.text = text+"\n谁都没招募到";
+                downShowText.text += "\n谁都没招募到";
             }
         }
         else if (rand < 90)
@@ -471,8 +468,7 @@ public class GameManager : MonoBehaviour
             //40%的概率生成两个
             if (!hasOne && hasTwo)
             {
-                string text = downShowText.text;
-                downShowText.text = text + "\n谁都没招募到";
+                downShowText.text += "\n谁都没招募到";
             }
 
         }
@@ -484,8 +480,7 @@ public class GameManager : MonoBehaviour
             bool hasThree = GaoYiGe();
             if (!hasOne && hasTwo && !hasThree)
             {
-                string text = downShowText.text;
-                downShowText.text = text + "\n谁都没招募到";
+                downShowText.text += "\n谁都没招募到";
             }
         }
     }
@@ -532,8 +527,7 @@ public class GameManager : MonoBehaviour
             }
             yearnum++;
             year.text = "公元" + yearnum.ToString() + "年";
-            string text = downShowText.text;
-            downShowText.text = text + "\n公元" + yearnum.ToString() + "年：";
+            downShowText.text += "\n公元" + yearnum.ToString() + "年：";
             MakeEnemys();
         }
     }
@@ -660,8 +654,7 @@ public class GameManager : MonoBehaviour
         int k = Random.Range(1000, 2000)+(int)yearRange();
         myArmyNum += k;
         myArmyText.text = "我军人数： " + myArmyNum.ToString();
-        string text = downShowText.text;
-        downShowText.text = text + "\n军队人数增加+ " + k.ToString() + " 人";
+        downShowText.text += "\n军队人数增加+ " + k.ToString() + " 人";
     }
     //死亡士兵
     //顺便扩展面板
@@ -670,19 +663,18 @@ public class GameManager : MonoBehaviour
         int deadNum = Random.Range(0, 100)+(yearnum-180)*20;
         myArmyNum-= deadNum;
         myArmyText.text = "我军人数： " + myArmyNum.ToString();
-        string text1 = downShowText.text;
         if (myArmyNum < 0)
         {
             ShowEndPanel();
         }
         else if (myArmyNum < 800)
         {
-            downShowText.text = text1 + "\n军队人数阵亡 " + deadNum.ToString() + " 人" + " 剩余 "+ myArmyNum.ToString()+ 
+            downShowText.text += "\n军队人数阵亡 " + deadNum.ToString() + " 人" + " 剩余 "+ myArmyNum.ToString()+ 
                 " 人  士兵数量不足，请尽快征兵！！！";
         }
         else
         {
-            downShowText.text = text1 + "\n军队人数阵亡 " + deadNum.ToString() + " 人";
+            downShowText.text += "\n军队人数阵亡 " + deadNum.ToString() + " 人";
         }
         downShowText.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 
             downShowText.rectTransform.sizeDelta.y + 82);
@@ -699,8 +691,7 @@ public class GameManager : MonoBehaviour
         {
             UpDateAHero(myheromon.GetChild(i).GetComponent<SetHero>());
         }
-        string text1 = downShowText.text;
-        downShowText.text = text1 + "\n我军将领装备提升了！"; 
+        downShowText.text += "\n我军将领装备提升了！"; 
     }
     //更新武将信息
     public void UpDateAHero(SetHero setHero)
