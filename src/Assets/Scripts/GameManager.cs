@@ -258,7 +258,7 @@ public class GameManager : MonoBehaviour
     //战斗环节
     public void Battle()
     {
-        //d打的音效
+        //打的音效
         audioSource.PlayOneShot(myaudio[1]);
         int compare = whichSelected._num - thatSelected._num;
         int rand = Random.Range(0, 78+nandu*10);

@@ -25,20 +25,20 @@ public class SetHero : MonoBehaviour
         HeroType.text = type;
         _type = type;
         _num = num;
-        HeroNum.text = _num + "";
+        HeroNum.text = _num.ToString();
 
         if (_type == "WuJiang")
         {
 
-            HeroEquip.text = 0 + "级" + "盔甲";
+            HeroEquip.text = "0级盔甲";
 
-            HeroWeapen.text = 0 + "级" + "长枪";
+            HeroWeapen.text = "0级长枪";
         }
         else
         {
-            HeroEquip.text = 0 + "级" + "布袍";
+            HeroEquip.text = "0级布袍";
 
-            HeroWeapen.text = 0 + "级" + "羽扇";
+            HeroWeapen.text = "0级羽扇";
         }
 
         jia = 0;
